@@ -67,7 +67,7 @@ namespace Torritix.Services.Ph.Ome.ConnectorManager
                     try
                     {
                         // load the dll, enumerate the type and instantiate the object using activator.create method
-                        string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\" + m_AssemblyName;
+                        string path = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), m_AssemblyName);
                         // LoadFrom is given the full path built above, so the plugin is found by
                         // its location rather than by normal assembly probing.
                         Assembly _connectorsAssembly = Assembly.LoadFrom(path);
