@@ -21,7 +21,8 @@ public static class OmeServer
         var listener = new HttpListener { AuthenticationSchemes = AuthenticationSchemes.Basic | AuthenticationSchemes.Anonymous };
         listener.Prefixes.Add(prefix);
         listener.Start();
-        return Task.Run(() => { while (true) Serve(listener.GetContext(), data, new Uri(prefix).AbsolutePath); });
+        string root = new Uri(prefix).AbsolutePath;
+        return Task.Run(() => { while (true) Serve(listener.GetContext(), data, root); });
     }
 
     private static void Serve(HttpListenerContext context, JsonElement data, string root)
