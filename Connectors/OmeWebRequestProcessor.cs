@@ -18,6 +18,8 @@ namespace Torritix.Services.PHome.Connectors
 
         private record Nic(string IpAddress);
 
+        private record CurrentUser(string Role);
+
         private static T Read<T>(string webResponse) => JsonSerializer.Deserialize<T>(webResponse);
 
         public List<PhoneHomeAssetsResult> ConvertDeviceResponseToPhomeAssets(string webResponse) =>
@@ -36,8 +38,8 @@ namespace Torritix.Services.PHome.Connectors
 
         // no answer: the service refused the credential
         public SystemCredentialUserType ConvertCurrentUserResponseToSysCredsType(string webResponse) =>
-            webResponse == null ? SystemCredentialUserType.Invalid : Enum.Parse<SystemCredentialUserType>(
-                JsonDocument.Parse(webResponse).RootElement.GetProperty("Role").GetString());
+            webResponse == null ? SystemCredentialUserType.Invalid
+                : Enum.Parse<SystemCredentialUserType>(Read<CurrentUser>(webResponse).Role);
 
         public IEnumerable<int> ConvertUserPermissionResponse(string webResponse) => Read<List<int>>(webResponse);
 
