@@ -62,6 +62,8 @@ namespace Torritix.Services.Ph.Ome.ConnectorManager
                 // Thread Safe
                 lock (syncRoot)
                 {
+                    // Checked again under the lock, as a thread that held it may have just created the instance.
+                    if (connectorInstance == null)
                     // Any failure while loading, scanning or instantiating is logged and swallowed
                     // here, which leaves the cached connector as it was.
                     try
@@ -101,6 +103,10 @@ namespace Torritix.Services.Ph.Ome.ConnectorManager
                         logger.LogEvent(GetType().Name, LogLevel.Error, e.Message);
                     }
                 }
+            }
+            if (connectorInstance == null)
+            {
+                throw new InvalidOperationException("No " + connector + " connector could be loaded from " + m_AssemblyName);
             }
             // The endpoint and credentials are reassigned on every call, not just at creation, so
             // current settings reach the cached connector without recreating it.
